@@ -592,6 +592,25 @@ namespace OSPOP3
         [DispId(1610809570)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void ClosePOP3();
+        
+        /// <summary>
+        /// The runtime adds and removes these handlers through the provider that __Session_Event
+        /// names.
+        /// </summary>
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event OSPOP3.__Session_StateChangedEventHandler StateChanged;
+        
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event OSPOP3.__Session_StatusChangedEventHandler StatusChanged;
+        
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event OSPOP3.__Session_ErrorPOP3EventHandler ErrorPOP3;
+        
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event OSPOP3.__Session_ClosedEventHandler Closed;
+        
+        [method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        public virtual extern event OSPOP3.__Session_ConnectedEventHandler Connected;
     }
 
     [ClassInterface(ClassInterfaceType.None)]
@@ -688,6 +707,26 @@ namespace OSPOP3
         void StateChanged([In()] [Out()] ref OSPOP3.StateConstants SESSION_STATE);
     }
     
+    /// <summary>
+    /// These are the .NET events of the __Session source. ComEventInterface names the provider that
+    /// the runtime creates, with the COM object as its container, when a handler is first added.
+    /// </summary>
+    [ComEventInterface(typeof(OSPOP3.__Session), typeof(OSPOP3.__Session_EventProvider))]
+    [ComVisible(false)]
+    public interface __Session_Event
+    {
+        
+        event OSPOP3.__Session_StateChangedEventHandler StateChanged;
+        
+        event OSPOP3.__Session_StatusChangedEventHandler StatusChanged;
+        
+        event OSPOP3.__Session_ErrorPOP3EventHandler ErrorPOP3;
+        
+        event OSPOP3.__Session_ClosedEventHandler Closed;
+        
+        event OSPOP3.__Session_ConnectedEventHandler Connected;
+    }
+    
     [ComImport()]
     [Guid("76d9a33c-7b70-4495-9160-7244afa2f94a")]
     [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
@@ -724,6 +763,17 @@ namespace OSPOP3
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object Save([In()] [MarshalAs(UnmanagedType.BStr)] string FILE_Name);
+    }
+    
+    /// <summary>
+    /// This is the coclass interface that GetMessage and GetMessageHeaders return. It adds nothing
+    /// to _Message, and new Message() creates a MessageClass.
+    /// </summary>
+    [ComImport()]
+    [Guid("da1240ed-28d9-417b-bb8d-4580c95774f4")]
+    [CoClass(typeof(OSPOP3.MessageClass))]
+    public interface Message : OSPOP3._Message
+    {
     }
 
     [ComImport()]
@@ -777,6 +827,17 @@ namespace OSPOP3
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void ClosePOP3();
     }
+    
+    /// <summary>
+    /// This is the coclass interface of a session: the methods of _Session and the events of
+    /// __Session_Event. new Session() creates a SessionClass.
+    /// </summary>
+    [ComImport()]
+    [Guid("73367742-c3b0-406c-8f9c-700bba743a6a")]
+    [CoClass(typeof(OSPOP3.SessionClass))]
+    public interface Session : OSPOP3._Session, OSPOP3.__Session_Event
+    {
+    }
 
     [ComImport()]
     [Guid("ef9caff8-7dbc-40b8-aca1-a7cf8ed8ed33")]
@@ -791,15 +852,23 @@ namespace OSPOP3
     }
     
     /// <summary>
+    /// This is the coclass interface of an attachment. It adds nothing to _Attachment.
+    /// </summary>
+    [ComImport()]
+    [Guid("ef9caff8-7dbc-40b8-aca1-a7cf8ed8ed33")]
+    [CoClass(typeof(OSPOP3.AttachmentClass))]
+    public interface Attachment : OSPOP3._Attachment
+    {
+    }
+    
+    /// <summary>
     /// The signature mirrors __Session.StateChanged, so the sink can pass the ref argument straight
     /// through.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void __Session_StateChangedEventHandler([In()] [Out()] ref OSPOP3.StateConstants SESSION_STATE);
     
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void __Session_StatusChangedEventHandler([In()] [MarshalAs(UnmanagedType.BStr)] string Status, [In()] OSPOP3.StatusTypeConstants StatusType);
 
     /// <summary>
@@ -807,14 +876,11 @@ namespace OSPOP3
     /// return new text.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void __Session_ErrorPOP3EventHandler([In()] short Number, [In()] [Out()] [MarshalAs(UnmanagedType.BStr)] ref string Description);
     
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void __Session_ClosedEventHandler();
     
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void __Session_ConnectedEventHandler();
 }
