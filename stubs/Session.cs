@@ -167,7 +167,7 @@ namespace OSPOP3.Stub
                 {
                     return null;
                 }
-                OSPOP3.Message tmpMessage = new OSPOP3.Stub.Message(string.Concat(this.Lines().ConvertAll(line => line + "\r\n")));
+                OSPOP3.Message tmpMessage = this.ReadMessage();
                 if (RemoveFromServer)
                 {
                     this.Command("DELE " + MessageId);
@@ -181,7 +181,7 @@ namespace OSPOP3.Stub
         /// </summary>
         public OSPOP3.Message GetMessageHeaders(int MessageId, int NumberOfLines)
         {
-            return this.Run(() => ((this.Command("TOP " + MessageId + " " + NumberOfLines) == null) ? null : new OSPOP3.Stub.Message(string.Concat(this.Lines().ConvertAll(line => line + "\r\n")))), null);
+            return this.Run(() => ((this.Command("TOP " + MessageId + " " + NumberOfLines) == null) ? null : this.ReadMessage()), null);
         }
         
         public bool DeleteMessage(int MessageId)
@@ -277,6 +277,14 @@ namespace OSPOP3.Stub
                 tmpLines.Add((tmpLine.StartsWith(".") ? tmpLine.Substring(1) : tmpLine));
             }
             return tmpLines;
+        }
+        
+        /// <summary>
+        /// A message from the lines of a multi-line reply, each ending in CRLF as on the wire.
+        /// </summary>
+        private OSPOP3.Message ReadMessage()
+        {
+            return new OSPOP3.Stub.Message(string.Concat(this.Lines().ConvertAll(line => line + "\r\n")));
         }
         
         private string ReadLine()
