@@ -175,7 +175,7 @@ namespace OSPOP3
                 System.Threading.Monitor.Enter(this);
                 try 
                 {
-                    int tmpCount = this.m_aEventSinkHelpers.Count;
+                    int tmpCount = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                     int tmpIndex = 0;
                     if ((0 < tmpCount))
                     {
@@ -253,7 +253,7 @@ namespace OSPOP3
                 System.Threading.Monitor.Enter(this);
                 try 
                 {
-                    int tmpCount = this.m_aEventSinkHelpers.Count;
+                    int tmpCount = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                     int tmpIndex = 0;
                     if ((0 < tmpCount))
                     {
@@ -317,7 +317,7 @@ namespace OSPOP3
                 System.Threading.Monitor.Enter(this);
                 try 
                 {
-                    int tmpCount = this.m_aEventSinkHelpers.Count;
+                    int tmpCount = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                     int tmpIndex = 0;
                     if ((0 < tmpCount))
                     {
@@ -381,7 +381,7 @@ namespace OSPOP3
                 System.Threading.Monitor.Enter(this);
                 try 
                 {
-                    int tmpCount = this.m_aEventSinkHelpers.Count;
+                    int tmpCount = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                     int tmpIndex = 0;
                     if ((0 < tmpCount))
                     {
@@ -445,7 +445,7 @@ namespace OSPOP3
                 System.Threading.Monitor.Enter(this);
                 try 
                 {
-                    int tmpCount = this.m_aEventSinkHelpers.Count;
+                    int tmpCount = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                     int tmpIndex = 0;
                     if ((0 < tmpCount))
                     {
@@ -488,11 +488,29 @@ namespace OSPOP3
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.UCOMIConnectionPointContainer)(container));
         }
         /// <summary>
-        /// This only suppresses finalization. Advised sinks stay connected until each handler is
-        /// removed through its event.
+        /// The runtime calls this when the session is released. Every sink still advised is
+        /// unadvised and the connection point is released, as after the last remove.
         /// </summary>
         public void Dispose()
         {
+            System.Threading.Monitor.Enter(this);
+            try 
+            {
+                if ((this.m_ConnectionPoint != null))
+                {
+                    foreach (OSPOP3.__Session_SinkHelper tmpSink in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
             GC.SuppressFinalize(this);
         }
     }

@@ -176,6 +176,7 @@ namespace OSPOP3.Tests
             string tmpError = null;
             OSPOP3.__Session_ErrorPOP3EventHandler tmpRemoved = (short number, ref string description) => tmpRemovedRuns++;
             OSPOP3.__Session_ErrorPOP3EventHandler tmpTwice = (short number, ref string description) => tmpTwiceRuns++;
+            tmpSession.ErrorPOP3 -= tmpRemoved;
             tmpSession.ErrorPOP3 += tmpRemoved;
             tmpSession.ErrorPOP3 += tmpTwice;
             tmpSession.ErrorPOP3 += tmpTwice;
