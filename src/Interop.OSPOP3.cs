@@ -110,30 +110,12 @@ namespace OSPOP3
         
         private void Init()
         {
-            System.Runtime.InteropServices.UCOMIConnectionPoint tmpConnectionPoint = null;
             // This is the interface ID passed to FindConnectionPoint. Sinks advised there must
             // implement that interface.
-            System.Guid tmpIID = new System.Guid(new byte[] {
-                        152,
-                        86,
-                        201,
-                        46,
-                        210,
-                        23,
-                        96,
-                        68,
-                        183,
-                        60,
-                        1,
-                        120,
-                        51,
-                        174,
-                        145,
-                        155});
+            System.Guid tmpIID = typeof(OSPOP3.__Session).GUID;
             // FindConnectionPoint fails if the container has no connection point for this
             // interface ID. In that case no list is created.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            this.m_ConnectionPoint = tmpConnectionPoint;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out this.m_ConnectionPoint);
             // Init always starts a new, empty list, so it runs only while no connection point is
             // held.
             this.m_aEventSinkHelpers = new ArrayList();
