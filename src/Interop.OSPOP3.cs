@@ -139,11 +139,9 @@ namespace OSPOP3
                     // connection and cookie. Only this event's delegate is set on the sink, and it
                     // ignores the other four callbacks.
                     OSPOP3.__Session_SinkHelper tmpSink = new OSPOP3.__Session_SinkHelper();
-                    int tmpCookie = 0;
                     // Advise runs before the delegate is stored and the sink is listed. If it
                     // throws, no sink is kept for this handler.
-                    this.m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                    tmpSink.m_dwCookie = tmpCookie;
+                    this.m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                     tmpSink.m_StateChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(tmpSink);
                 }
@@ -219,9 +217,7 @@ namespace OSPOP3
                         this.Init();
                     }
                     OSPOP3.__Session_SinkHelper tmpSink = new OSPOP3.__Session_SinkHelper();
-                    int tmpCookie = 0;
-                    this.m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                    tmpSink.m_dwCookie = tmpCookie;
+                    this.m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                     tmpSink.m_StatusChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(tmpSink);
                 }
@@ -283,9 +279,7 @@ namespace OSPOP3
                         this.Init();
                     }
                     OSPOP3.__Session_SinkHelper tmpSink = new OSPOP3.__Session_SinkHelper();
-                    int tmpCookie = 0;
-                    this.m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                    tmpSink.m_dwCookie = tmpCookie;
+                    this.m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                     tmpSink.m_ErrorPOP3Delegate = value;
                     this.m_aEventSinkHelpers.Add(tmpSink);
                 }
@@ -347,9 +341,7 @@ namespace OSPOP3
                         this.Init();
                     }
                     OSPOP3.__Session_SinkHelper tmpSink = new OSPOP3.__Session_SinkHelper();
-                    int tmpCookie = 0;
-                    this.m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                    tmpSink.m_dwCookie = tmpCookie;
+                    this.m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                     tmpSink.m_ClosedDelegate = value;
                     this.m_aEventSinkHelpers.Add(tmpSink);
                 }
@@ -411,9 +403,7 @@ namespace OSPOP3
                         this.Init();
                     }
                     OSPOP3.__Session_SinkHelper tmpSink = new OSPOP3.__Session_SinkHelper();
-                    int tmpCookie = 0;
-                    this.m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                    tmpSink.m_dwCookie = tmpCookie;
+                    this.m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                     tmpSink.m_ConnectedDelegate = value;
                     this.m_aEventSinkHelpers.Add(tmpSink);
                 }
