@@ -165,9 +165,8 @@ namespace OSPOP3
                             // Sinks are matched by delegate equality, and only the first matching
                             // sink is removed. A handler added twice needs two removes. If nothing
                             // matches, the call changes nothing.
-                            if ((((tmpSink.m_StateChangedDelegate != null) 
-                                        && tmpSink.m_StateChangedDelegate.Equals(value))
-                                        == true))
+                            if (((tmpSink.m_StateChangedDelegate != null) 
+                                        && tmpSink.m_StateChangedDelegate.Equals(value)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                                 // The cookie saved at add time identifies this sink to the
@@ -238,9 +237,8 @@ namespace OSPOP3
                         do
                         {
                             OSPOP3.__Session_SinkHelper tmpSink = ((OSPOP3.__Session_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
-                            if ((((tmpSink.m_StatusChangedDelegate != null) 
-                                        && tmpSink.m_StatusChangedDelegate.Equals(value))
-                                        == true))
+                            if (((tmpSink.m_StatusChangedDelegate != null) 
+                                        && tmpSink.m_StatusChangedDelegate.Equals(value)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                                 this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
@@ -300,9 +298,8 @@ namespace OSPOP3
                         do
                         {
                             OSPOP3.__Session_SinkHelper tmpSink = ((OSPOP3.__Session_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
-                            if ((((tmpSink.m_ErrorPOP3Delegate != null) 
-                                        && tmpSink.m_ErrorPOP3Delegate.Equals(value))
-                                        == true))
+                            if (((tmpSink.m_ErrorPOP3Delegate != null) 
+                                        && tmpSink.m_ErrorPOP3Delegate.Equals(value)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                                 this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
@@ -362,9 +359,8 @@ namespace OSPOP3
                         do
                         {
                             OSPOP3.__Session_SinkHelper tmpSink = ((OSPOP3.__Session_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
-                            if ((((tmpSink.m_ClosedDelegate != null) 
-                                        && tmpSink.m_ClosedDelegate.Equals(value))
-                                        == true))
+                            if (((tmpSink.m_ClosedDelegate != null) 
+                                        && tmpSink.m_ClosedDelegate.Equals(value)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                                 this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
@@ -424,9 +420,8 @@ namespace OSPOP3
                         do
                         {
                             OSPOP3.__Session_SinkHelper tmpSink = ((OSPOP3.__Session_SinkHelper)(this.m_aEventSinkHelpers[tmpIndex]));
-                            if ((((tmpSink.m_ConnectedDelegate != null) 
-                                        && tmpSink.m_ConnectedDelegate.Equals(value))
-                                        == true))
+                            if (((tmpSink.m_ConnectedDelegate != null) 
+                                        && tmpSink.m_ConnectedDelegate.Equals(value)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                                 this.m_ConnectionPoint.Unadvise(tmpSink.m_dwCookie);
